@@ -1,0 +1,5 @@
+namespace MyWPFControl.Controls.IconPack;
+
+internal partial class PackIconDataFactory
+{
+}

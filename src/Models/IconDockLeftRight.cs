@@ -1,0 +1,6 @@
+namespace MyWPFControl.Models;
+
+public enum IconDockLeftRight
+{
+    Left, Right, Fill
+}

@@ -1,0 +1,6 @@
+namespace MyWPFControl.Models;
+
+public enum StepStatus
+{
+    Waiting, InProgress, Complete
+}
