@@ -7,5 +7,6 @@ public enum ControlType
     Success = 2,
     Info = 3,
     Warning = 4,
-    Danger = 5
+    Danger = 5,
+    Secondary = 6
 }
