@@ -67,7 +67,7 @@ public class DisableAdorner : Adorner
     public static void Add(FrameworkElement c)
     {
         var adornerLayer = AdornerLayer.GetAdornerLayer(c);
-        // When the element is enabled, only the first overlay found is removed.
+        // When the element is enabled, every overlay on it is removed.
         if (c.IsEnabled)
         {
             var adorners = adornerLayer?.GetAdorners(c);
@@ -77,7 +77,6 @@ public class DisableAdorner : Adorner
                 if (adn is DisableAdorner)
                 {
                     adornerLayer.Remove(adn);
-                    break;
                 }
             }
         }
