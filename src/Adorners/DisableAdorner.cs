@@ -70,15 +70,7 @@ public class DisableAdorner : Adorner
         // When the element is enabled, every overlay on it is removed.
         if (c.IsEnabled)
         {
-            var adorners = adornerLayer?.GetAdorners(c);
-            if (adorners == null) return;
-            foreach (var adn in adorners)
-            {
-                if (adn is DisableAdorner)
-                {
-                    adornerLayer.Remove(adn);
-                }
-            }
+            Remove(c);
         }
         else
         {
