@@ -113,9 +113,11 @@ namespace MyWPFControl.Controls
 
         private void OnTextChanged(object sender, TextChangedEventArgs e)
         {
-            if (int.TryParse(Text, out var i))
+            // A number below Min may still grow into a valid one as digits are typed, so Value
+            // waits for it; the Value setter clamps a number above Max.
+            if (int.TryParse(Text, out var i) && i >= Min)
             {
-                SetValue(ValueProperty, i);
+                Value = i;
             }
         }
 

@@ -54,9 +54,14 @@ namespace MyWPFControl.Controls
         {
             MPagination control = (MPagination)d;
             // This is ceiling division. DataNum 45 with PageSize 20 gives 2 + 1 = 3 pages, and 40
-            // gives exactly 2. PageNum is set before PageSizeChange is raised so that handlers
-            // read the new page count.
+            // gives exactly 2. PageNum is set, and PageIndex moved back to the last page when it
+            // lies beyond it, before PageSizeChange is raised so that handlers read the new page
+            // count and a page that exists.
             control.PageNum = control.DataNum / control.PageSize + (control.DataNum % control.PageSize == 0 ? 0 : 1);
+            if (control.PageIndex > control.PageNum && control.PageNum > 0)
+            {
+                control.PageIndex = control.PageNum;
+            }
             control.PageSizeChange?.Invoke(d, EventArgs.Empty);
             control.Paint();
         }
