@@ -64,8 +64,8 @@ public class BadgeAdorner : Adorner
             // renders. Empty text draws a dot of radius 5 centred on the corner.
             if (string.IsNullOrEmpty(this.FormattedText.Text))
             {
-                const double point2 = 5;
-                drawingContext.DrawEllipse(brush, pen, rect.TopRight, point2, point2); ;
+                const double dotRadius = 5;
+                drawingContext.DrawEllipse(brush, pen, rect.TopRight, dotRadius, dotRadius);
             }
             else
             {
