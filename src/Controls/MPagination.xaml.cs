@@ -226,12 +226,12 @@ namespace MyWPFControl.Controls
                     {
                         // The ellipsis gets no Name and no Click handler, so clicking it does
                         // nothing.
-                        MButton Btn_ = new MButton()
+                        MButton BtnEllipsis = new MButton()
                         {
                             Square = true,
                             Content = "…",
                         };
-                        PanelPages.Children.Add(Btn_);
+                        PanelPages.Children.Add(BtnEllipsis);
                         break;
                     }
                 //其他页号
