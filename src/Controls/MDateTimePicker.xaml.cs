@@ -72,8 +72,7 @@ namespace MyWPFControl.Controls
 
         private void BtnNow_Click(object sender, RoutedEventArgs e)
         {
-            var dt = DateTime.Now;
-            MyCalendar.SelectedDate = dt;
+            MyCalendar.SelectedDate = DateTime.Now;
         }
 
         private void BtnTimeReset_Click(object sender, RoutedEventArgs e)
